@@ -53,7 +53,7 @@ public class UVHider : MonoBehaviour
         int idx = 0;
         // UVs and vertices are paired by index, so the mesh needs at least as many vertices as
         // UVs.
-        foreach (Vector4 v in uvs) {
+        foreach (Vector4 v in uvs.ToArray()) {
             Vector4 vv = v;
 
             if (inBox(verts[idx])) {

@@ -193,6 +193,7 @@ namespace UnityEngine {
 
     public class Coroutine : YieldInstruction {
         internal IEnumerator routine;
+        internal float at;
     }
 
     public class WaitForFixedUpdate : YieldInstruction { }
@@ -296,6 +297,7 @@ namespace UnityEngine {
 
         public void SetBool(string name, bool value) {
             bools[name] = value;
+            Player.say("Animator " + gameObject.name + " " + name + " = " + value);
         }
 
         public bool GetBool(string name) {
@@ -307,24 +309,37 @@ namespace UnityEngine {
         public void StopPlayback() { }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object {
+        public float length { get; private set; }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) {
+            AudioClip clip = new AudioClip();
+            clip.name = name;
+            clip.length = lengthSamples / (float)frequency;
+            return clip;
+        }
+    }
 
     public class AudioSource : Behaviour {
         public float spatialBlend;
         public bool playOnAwake = true;
         public AudioClip clip;
         private bool on;
+        private float from;
 
         public bool isPlaying {
-            get { return on && clip; }
+            get { return on && clip && gameObject.activeInHierarchy && Time.time < from + clip.length - .001f; }
         }
 
         public void Play() {
             on = true;
+            from = Time.time;
+            Player.say("AudioSource Play " + gameObject.name + ": " + (clip ? clip.name : "no clip"));
         }
 
         public void Stop() {
             on = false;
+            Player.say("AudioSource Stop " + gameObject.name);
         }
     }
 
@@ -333,6 +348,7 @@ namespace UnityEngine {
 
         public void Play() {
             isPlaying = true;
+            Player.say("ParticleSystem Play " + gameObject.name + " at " + transform.position);
         }
     }
 
@@ -370,9 +386,13 @@ namespace UnityEngine {
     public static class GUI {
         public static GUISkin skin;
 
-        public static void Label(Rect position, string text) { }
+        public static void Label(Rect position, string text) {
+            Player.say("GUI.Label " + text + " " + position);
+        }
 
-        public static void DrawTexture(Rect position, Texture image) { }
+        public static void DrawTexture(Rect position, Texture image) {
+            Player.say("GUI.DrawTexture " + image.name + " " + position);
+        }
     }
 
     public static class Screen {
@@ -397,8 +417,27 @@ namespace UnityEngine {
             return Load(path, typeof(T)) as T;
         }
 
+        /// <summary>
+        /// Finds path.wav (an AudioClip) or path.png (a Texture2D) in the Resources folder beside the program.
+        /// </summary>
         public static Object Load(string path, System.Type systemTypeInstance) {
-            return null;
+            string file = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", path);
+            Object found = null;
+            if (System.IO.File.Exists(file + ".wav")) {
+                byte[] b = System.IO.File.ReadAllBytes(file + ".wav");
+                int i = 12;
+                while (System.Text.Encoding.ASCII.GetString(b, i, 4) != "data") {
+                    i += 8 + System.BitConverter.ToInt32(b, i + 4);
+                }
+                int channels = System.BitConverter.ToInt16(b, 22);
+                int sampleBytes = channels * System.BitConverter.ToInt16(b, 34) / 8;
+                found = AudioClip.Create(path, System.BitConverter.ToInt32(b, i + 4) / sampleBytes, channels, System.BitConverter.ToInt32(b, 24), false);
+            }
+            else if (System.IO.File.Exists(file + ".png")) {
+                found = new Texture2D(1, 1);
+                found.name = path;
+            }
+            return systemTypeInstance.IsInstanceOfType(found) ? found : null;
         }
 
         public static AsyncOperation UnloadUnusedAssets() {
@@ -408,11 +447,11 @@ namespace UnityEngine {
 
     public static class Debug {
         public static void Log(object message) {
-            System.Console.WriteLine(message);
+            Player.say("" + message);
         }
 
         public static void LogError(object message) {
-            System.Console.WriteLine("ERROR: " + message);
+            Player.say("ERROR: " + message);
         }
     }
 
