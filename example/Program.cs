@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Vuforia;
 
 /// <summary>
 /// Plays the Unity player's part: loads "title", then takes one command a line, for what time or a
@@ -21,19 +23,30 @@ public static class Program {
             else if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { Player.run(seconds); }
             else if (words[0] == "click") { click(arg); }
             else if (words[0] == "show") { show(); }
+            else if (words[0] == "see" || words[0] == "lose") { track(arg, words[0] == "see" ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NO_POSE); }
             else if (words[0] != "") { Console.WriteLine("Unknown command: " + line.Trim()); }
         }
     }
 
-    private static void click(string name) {
+    private static T find<T>(Func<T, bool> match) where T : Component {
         foreach (GameObject g in Player.objects) {
-            Button b = g.GetComponent<Button>();
-            if (g.name == name && b != null && g.activeInHierarchy) {
-                b.onClick.Invoke();
-                return;
-            }
+            T c = g.GetComponent<T>();
+            if (c != null && match(c)) { return c; }
         }
-        Console.WriteLine("No active button named " + name);
+        return null;
+    }
+
+    private static void click(string name) {
+        Button b = find<Button>(x => x.gameObject.name == name && x.gameObject.activeInHierarchy);
+        if (b != null) { b.onClick.Invoke(); }
+        else { Console.WriteLine("No active button named " + name); }
+    }
+
+    // The camera finds (tracked) or loses (no pose) the image target of that name.
+    private static void track(string name, TrackableBehaviour.Status status) {
+        TrackableBehaviour tb = find<TrackableBehaviour>(x => x.TrackableName == name);
+        if (tb != null) { tb.setStatus(status); }
+        else { Console.WriteLine("No image target named " + name); }
     }
 
     private static void show() {
@@ -41,6 +54,14 @@ public static class Program {
         foreach (GameObject g in Player.objects) {
             if (g.transform.parent == null) { show(g.transform, "  "); }
         }
+
+        MasterFairy mf = find<MasterFairy>(x => true);
+        if (mf == null) { return; }
+        Material[] all = new Material[] { mf.hairMat, mf.skinMats[0], mf.skinMats[1], mf.skinMats[2] };
+        foreach (Material m in all.Concat(mf.mats)) {
+            Console.WriteLine("  material " + m.name + " " + m.color + (m.mainTexture ? " texture " + m.mainTexture.name : ""));
+        }
+        Console.WriteLine("  wing speeds " + mf.wingControls[0].speed + ", " + mf.wingControls[1].speed);
     }
 
     private static void show(Transform t, string indent) {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
     public class Object {
-        public string name;
+        public virtual string name { get; set; }
         internal bool destroyed;
 
         public static implicit operator bool(Object o) {
@@ -132,6 +132,12 @@ namespace UnityEngine {
 
     public class Component : Object {
         public GameObject gameObject { get; internal set; }
+
+        // A component's name is its GameObject's.
+        public override string name {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
 
         public Transform transform {
             get { return gameObject.transform; }
