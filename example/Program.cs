@@ -57,8 +57,7 @@ public static class Program {
 
         MasterFairy mf = find<MasterFairy>(x => true);
         if (mf == null) { return; }
-        Material[] all = new Material[] { mf.hairMat, mf.skinMats[0], mf.skinMats[1], mf.skinMats[2] };
-        foreach (Material m in all.Concat(mf.mats)) {
+        foreach (Material m in new[] { mf.hairMat }.Concat(mf.skinMats).Concat(mf.mats)) {
             Console.WriteLine("  material " + m.name + " " + m.color + (m.mainTexture ? " texture " + m.mainTexture.name : ""));
         }
         Console.WriteLine("  wing speeds " + mf.wingControls[0].speed + ", " + mf.wingControls[1].speed);
