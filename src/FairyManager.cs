@@ -54,7 +54,7 @@ public class FairyManager : MonoBehaviour{
         // The voice animation starts only once the target's clip has finished, so PlayVoice never
         // overlaps the chime.
         if (playVoice) {
-            if (!currentClip.isPlaying) {
+            if (currentClip == null || !currentClip.isPlaying) {
                 playVoice = false;
                 currentAnim.SetBool("PlayVoice", true);
             }
@@ -189,7 +189,8 @@ public class FairyManager : MonoBehaviour{
                 specialEffects.SetActive(false);
                 anim.GetComponent<Animator>().SetBool("PlayVoice",false);
                 anim.GetComponent<AudioSource>().Stop();
-                anim.transform.parent.GetComponent<AudioSource>().Stop();
+                AudioSource song = anim.transform.parent.GetComponent<AudioSource>();
+                if (song != null) { song.Stop(); }
 
                 return;
             }

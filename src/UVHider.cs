@@ -56,7 +56,7 @@ public class UVHider : MonoBehaviour
         foreach (Vector4 v in uvs.ToArray()) {
             Vector4 vv = v;
 
-            if (inBox(verts[idx])) {
+            if (inBox(transform.TransformPoint(verts[idx]))) {
                 vv.w = 0;
             }
             else {

@@ -176,6 +176,10 @@ namespace UnityEngine {
             return children[index];
         }
 
+        public Vector3 TransformPoint(Vector3 point) {
+            return position + new Vector3(point.x * localScale.x, point.y * localScale.y, point.z * localScale.z);
+        }
+
         public void LookAt(Transform target) {
             LookAt(target.position);
         }

@@ -65,7 +65,13 @@ public class ScreenTests : SceneTest {
     public void uvHiderSetsWZeroInsideTheBoxAndOneOutside() {
         load("main");
         List<Vector4> uvs = new List<Vector4>();
-        find<MeshFilter>("Veil").mesh.GetUVs(0, uvs);
+        MeshFilter veil = find<MeshFilter>("Veil");
+        veil.mesh.GetUVs(0, uvs);
+        Assert.Equal(new float[] { 0, 0, 1, 1 }, uvs.ConvertAll(uv => uv.w));
+
+        veil.transform.position = new Vector3(5, 0, 0);
+        Player.frame();
+        veil.mesh.GetUVs(0, uvs);
         Assert.Equal(new float[] { 0, 0, 1, 1 }, uvs.ConvertAll(uv => uv.w));
     }
 }
