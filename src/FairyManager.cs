@@ -107,14 +107,13 @@ public class FairyManager : MonoBehaviour{
         Debug.Log("FairyManager foundFairy()");
         c.enabled = false;
 
-        GameObject fers = GameObject.Find("NewFairies/Targets");
-        for (int a = 0; a < fers.transform.childCount; a++) {
-            if (fers.transform.GetChild(a).name == s) {
+        GameObject targets = GameObject.Find("NewFairies/Targets");
+        for (int a = 0; a < targets.transform.childCount; a++) {
+            if (targets.transform.GetChild(a).name == s) {
                 // This expects target → child 0 → child 0 to hold the Animator, with the
                 // AudioSource on that node's parent.
-                Transform anim = fers.transform.GetChild(a).transform.GetChild(0).GetChild(0);
+                Transform anim = targets.transform.GetChild(a).transform.GetChild(0).GetChild(0);
 
-                currentAnim = null;
                 currentClip = null;
 
                 currentAnim = anim.GetComponent<Animator>();
@@ -142,7 +141,7 @@ public class FairyManager : MonoBehaviour{
             fd.addDust(t, mf.getChime(s));
         }
 
-        if (mano) {
+        if (instancing) {
             addFairy(s, t);
         }
         else {
@@ -178,10 +177,10 @@ public class FairyManager : MonoBehaviour{
         lossCount++;
         c.enabled = true;
 
-        GameObject fers = GameObject.Find("NewFairies/Targets");
-        for (int a = 0; a < fers.transform.childCount; a++) {
-            if (fers.transform.GetChild(a).name == s) {
-                Transform anim = fers.transform.GetChild(a).transform.GetChild(0).GetChild(0);
+        GameObject targets = GameObject.Find("NewFairies/Targets");
+        for (int a = 0; a < targets.transform.childCount; a++) {
+            if (targets.transform.GetChild(a).name == s) {
+                Transform anim = targets.transform.GetChild(a).transform.GetChild(0).GetChild(0);
 
                 playVoice = false;
 
@@ -208,7 +207,7 @@ public class FairyManager : MonoBehaviour{
             mf.unsetFairy();
         }
 
-        if (mano) { removeFairy(); }
+        if (instancing) { removeFairy(); }
     }
 
     private void addFairy(string s, Transform t) {
@@ -223,7 +222,7 @@ public class FairyManager : MonoBehaviour{
         }
     }
 
-    private bool mano;
+    private bool instancing;
     public GUISkin gs;
     void OnGUI(){
         // The current-name label is drawn only when shh is false.
