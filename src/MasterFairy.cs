@@ -299,11 +299,11 @@ public class MasterFairy : MonoBehaviour{
         }
     }
 
-    private int m;
-    private Texture2D tmp;
+    private int shownRig;
+    private Texture2D wingTex;
     /// <summary>
-    /// m records the last rig shown (0 = fairs[0], 1 = fairs[1]), so the other rig is hidden on a
-    /// switch.
+    /// shownRig records the last rig shown (0 = fairs[0], 1 = fairs[1]), so the other rig is hidden
+    /// on a switch.
     /// </summary>
     private void fairySet(string s, Transform t) {
         int idx = getIDX(s);
@@ -311,7 +311,7 @@ public class MasterFairy : MonoBehaviour{
         // MING_FERN gets only a clip, a parent and a skin tone. It skips scaling, colours, wings
         // and textures.
         if (s == "MING_FERN") {
-            if (m == 0) { m = 1; hideMe(); }
+            if (shownRig == 0) { shownRig = 1; hideMe(); }
 
             fc = null;
             fair = fairs[1];
@@ -325,15 +325,14 @@ public class MasterFairy : MonoBehaviour{
             return;
         }
         else {
-            if (m == 1) { hideMe();  m = 0; }
+            if (shownRig == 1) { hideMe();  shownRig = 0; }
             fair = fairs[0];
         }
 
         showMe();
 
-        Vector3 scl = fc.transform.parent.localScale;
-        // DAINTY_FAIRY is scaled to 5 and every other fairy to 9. The value read above is always
-        // replaced.
+        Vector3 scl;
+        // DAINTY_FAIRY is scaled to 5 and every other fairy to 9.
         if (s == "DAINTY_FAIRY") {
             scl = new Vector3(5, 5, 5);
         }
@@ -346,7 +345,7 @@ public class MasterFairy : MonoBehaviour{
         
 
         // The wing texture is loaded from Resources by name, after the LITTLE_ANGEL mapping.
-        tmp = Resources.Load<Texture2D>(wingString(s));
+        wingTex = Resources.Load<Texture2D>(wingString(s));
         Resources.UnloadUnusedAssets();
 
         hairMat.color = hair[idx];
@@ -354,7 +353,7 @@ public class MasterFairy : MonoBehaviour{
         setSkintone(s);
         
 
-        mats[0].mainTexture = tmp;
+        mats[0].mainTexture = wingTex;
 
 
         mats[1].color = bodice[idx];
